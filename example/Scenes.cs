@@ -20,7 +20,7 @@ public static class Scenes
 		EngineHost.AddScene("LevelSelection", LevelSelection);
 		EngineHost.AddScene("HighScores", () => Page<HighScores>("HighScores"));
 		EngineHost.AddScene("Instructions", () => Page<InstructionsManager>("Instructions"));
-		EngineHost.AddScene("PlayerSelection", () => Hub());
+		EngineHost.AddScene("PlayerSelection", () => Page<PlayerSelManager>("PlayerSelection"));
 	}
 
 	static GameObject Obj(string name, Vector3 position = default, GameObject parent = null, string tag = "Untagged")

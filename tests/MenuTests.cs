@@ -117,4 +117,29 @@ public class MenuTests : GameTest
 		Run("wait 1", "pose FingersSpread", "wait 1", "click exitButtonTexture");
 		Assert.Equal("MainMenu", Scene);
 	}
+
+	[Fact]
+	public void ChoosePlayerCreatesAndPicksPlayersAndHardResetStartsTheCountAgain()
+	{
+		Run("wait 1", "key LeftArrow", "key LeftArrow", "pose FingersSpread");
+		Assert.Equal("PlayerSelection", Scene);
+		Assert.Contains("button New Player", Run("wait 1", "key LeftArrow", "show"));
+		Run("pose Fist", "wait 1");
+		Assert.Contains("label Current Player : Player 0", Screen);
+
+		Run("key LeftArrow", "key LeftArrow", "pose FingersSpread", "wait 1", "key RightArrow", "key Space", "wait 1");
+		Assert.Contains("label Current Player : Player 1", Screen);
+		Assert.Equal(2, PlayerPrefs.GetInt("NumOfPlayers"));
+		Run("key LeftArrow", "key LeftArrow", "pose FingersSpread");
+		Assert.Contains("button Player 1", Run("wait 1", "show"));
+		Run("pose WaveIn", "click Player 0", "wait 1");
+		Assert.Contains("label Current Player : Player 0", Screen);
+		Assert.Equal(1, PlayerPrefs.GetInt("Player0Level"));
+
+		Run("click Hard Reset", "wait 1");
+		Assert.Contains("button New Player", Screen);
+		Run("key Space", "wait 1");
+		Assert.Contains("label Current Player : Player 0", Screen);
+		Assert.Equal(1, PlayerPrefs.GetInt("NumOfPlayers"));
+	}
 }

@@ -54,6 +54,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+		public static int Min(int a, int b) => Math.Min(a, b);
 
 		/// <summary>Eases current toward target as a critically damped spring taking about
 		/// smoothTime to arrive; never passes the target.</summary>

@@ -31,6 +31,10 @@ public class LevelManager : MonoBehaviour {
 			PlayerPrefs.SetInt("PlayerScore",0);
 			PlayerPrefs.SetInt("PlayerLifes",5);
 		}
+		// the level just loaded is reached, so level select unlocks it
+		string reached = "Player" + PlayerPrefs.GetInt("CurrentPlayer") + "Level";
+		if (currentLevel > PlayerPrefs.GetInt(reached))
+			PlayerPrefs.SetInt(reached, currentLevel);
 	}
 		
 	public void RespawnPlayer()

@@ -171,15 +171,13 @@ public class MainMenu : MonoBehaviour {
 				}
 			}
 
-			// Arrow keys are read both here and below, so a key press on the same frame as a pose
-			// change moves the menu twice.
-			if (thalmicMyo.pose == Pose.WaveOut || Input.GetKeyDown (KeyCode.RightArrow)) { // if wave right clicked=move the menu right
+			if (thalmicMyo.pose == Pose.WaveOut) { // if wave right clicked=move the menu right
 				if (menuCounter < 4)
 					menuCounter++;
 				else
 					menuCounter = 0;
 			}
-			if (thalmicMyo.pose == Pose.WaveIn || Input.GetKeyDown (KeyCode.LeftArrow)) {
+			if (thalmicMyo.pose == Pose.WaveIn) {
 				if (menuCounter > 0)
 					menuCounter--;
 				else

@@ -49,10 +49,10 @@ public class PauseMenu : MonoBehaviour {
 
         if (camera.GetComponent<AudioListener>().enabled == true)
         {
-            currentAudioTexture = unmuteTexture;
+            currentAudioTexture = muteTexture;
         } else
         {
-            currentAudioTexture = muteTexture;
+            currentAudioTexture = unmuteTexture;
         }
 	}
 	
@@ -245,6 +245,8 @@ public class PauseMenu : MonoBehaviour {
 
         //Goes to main menu when last level is completed
         Destroy(ThalmicHub.instance);
+        PlayerPrefs.SetInt("PlayerScore", ScoreManager.score);
+        PlayerPrefs.SetInt("PlayerLifes", player.GetComponent<Player>().currentPlayerLifes);
         // Build index 5 is treated as the last level; GameOver there records the score and loads
         // MainMenu instead of index 6.
         if (currentLevel == 5)

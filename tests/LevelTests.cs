@@ -276,4 +276,35 @@ public class LevelTests : GameTest
 		Run("pose WaveIn");
 		Assert.Equal("MainMenu", Scene);
 	}
+
+	[Fact]
+	public void TheAudioButtonMutesAndItsIconFollows()
+	{
+		var listener = Find<CameraFollow>().GetComponent<AudioListener>();
+		Assert.Contains("button muteTexture", Run("key Escape", "show"));
+		Run("click muteTexture");
+		Assert.False(listener.enabled);
+		Assert.Contains("button unmuteTexture", Screen);
+		Run("pose FingersSpread");
+		Assert.True(listener.enabled);
+		Assert.Contains("button muteTexture", Screen);
+	}
+
+	[Fact]
+	public void ContinueCarriesScoreAndLivesAndUnlocksTheNextLevel()
+	{
+		WalkTo(3.8f);
+		Jump();
+		Player.Die();
+		Run("wait 61");
+		var overlay = Find<PauseMenu>();
+		overlay.showMenu = overlay.showWinScreen = true;
+		Run("pose Fist", "wait 1");
+		Assert.Equal("Level2", Scene);
+		Assert.Equal(25, ScoreManager.score);
+		Assert.Equal(4, Player.currentPlayerLifes);
+
+		Run("key Escape", "click Quit", "wait 1", "pose FingersSpread", "wait 1", "key LeftArrow", "wait 60", "key RightArrow", "wait 60", "key Space");
+		Assert.Equal("Level2", Scene);
+	}
 }

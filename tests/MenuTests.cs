@@ -18,6 +18,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void AnArrowPressedAsThePoseChangesTurnsTheCarouselOnce()
+	{
+		Run("wait 1", "pose WaveIn", "key RightArrow");
+		Assert.Contains("label Levels", Screen);
+	}
+
+	[Fact]
 	public void FistStartsLevelOneAndExitQuits()
 	{
 		Run("wait 1", "pose Fist");

@@ -13,7 +13,9 @@ public class LevelTests : GameTest
 	{
 		WalkTo(2);
 		Assert.Equal(0.7f, Player.transform.localScale.x);
-		Run("hold LeftArrow", "wait 5", "release LeftArrow");
+		Run("hold LeftArrow", "wait 5");
+		Assert.True(Player.playerGraphics.GetComponent<Animator>().GetBool("isMoving"));
+		Run("release LeftArrow");
 		Assert.True(PlayerAt.x < 2);
 		Assert.Equal(-0.7f, Player.transform.localScale.x);
 

@@ -132,14 +132,9 @@ namespace UnityEngine
 						touchingNow.TryAdd((a.gameObject, b.gameObject), (a, b));
 				}
 
-			foreach (var (pair, (a, b)) in touchingNow)
-				if (!touching.ContainsKey(pair))
-				{
-					EngineHost.Send(a.gameObject, "OnCollisionEnter2D", Hit(a, b));
-					EngineHost.Send(b.gameObject, "OnCollisionEnter2D", Hit(b, a));
-				}
-			Notify(overlappingNow, overlapping, "OnTriggerEnter2D");
-			Notify(overlapping, overlappingNow, "OnTriggerExit2D");
+			Notify(touchingNow, touching, "OnCollisionEnter2D", Hit);
+			Notify(overlappingNow, overlapping, "OnTriggerEnter2D", (own, other) => other);
+			Notify(overlapping, overlappingNow, "OnTriggerExit2D", (own, other) => other);
 			touching = touchingNow;
 			overlapping = overlappingNow;
 		}
@@ -151,14 +146,15 @@ namespace UnityEngine
 			contacts = new[] { new ContactPoint2D { normal = Normal(own.Box, other.Box) } },
 		};
 
-		/// <summary>Sends the message to both objects of each pair in pairs and not in others.</summary>
-		static void Notify(Dictionary<(GameObject, GameObject), (Collider2D, Collider2D)> pairs, Dictionary<(GameObject, GameObject), (Collider2D, Collider2D)> others, string message)
+		/// <summary>Sends the message to both objects of each pair in pairs and not in others, with
+		/// what argument makes of the receiver's collider and the other's.</summary>
+		static void Notify(Dictionary<(GameObject, GameObject), (Collider2D, Collider2D)> pairs, Dictionary<(GameObject, GameObject), (Collider2D, Collider2D)> others, string message, Func<Collider2D, Collider2D, object> argument)
 		{
 			foreach (var (pair, (a, b)) in pairs)
 				if (!others.ContainsKey(pair))
 				{
-					EngineHost.Send(a.gameObject, message, b);
-					EngineHost.Send(b.gameObject, message, a);
+					EngineHost.Send(a.gameObject, message, argument(a, b));
+					EngineHost.Send(b.gameObject, message, argument(b, a));
 				}
 		}
 	}

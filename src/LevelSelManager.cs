@@ -102,13 +102,13 @@ public class LevelSelManager : MonoBehaviour {
 	}
 	void OnGUI()
 	{
+		GUI.skin = skin;
         if(GUI.Button(new Rect(Screen.width - 150, 50, 75, 75), exitButtonTexture,"PauseButton"))
         {
               
               goToMainMenu();
         }
         GUI.DrawTexture(new Rect(Screen.width - 60, 60, 50, 50), gestureFingersSpreadTexture);
-		GUI.skin = skin;
 		Rect infoBox = new Rect(Screen.width/2-125,Screen.height/2-250,260,400);  // boxes in gui
 
 			// The fist hint shows only when the tick has stopped on an unlocked level, the same

@@ -106,7 +106,7 @@ public class Player : MonoBehaviour {
             // player drops to small, not back to big.
             invincibilityTimer += Time.deltaTime;
 
-            if (invincibilityTimer > 9)
+            if (invincibilityTimer > 9 && invincibilityTimer - Time.deltaTime <= 9) // the warning starts once, as 9 s pass
             {
                 AudioSource source = GetComponent<AudioSource>();
                 source.clip = invincibilityEndsAudio;

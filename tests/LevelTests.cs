@@ -137,7 +137,7 @@ public class LevelTests : GameTest
 		Assert.Equal(2, Player.playerStatus);
 		var sound = Player.GetComponent<AudioSource>();
 		Assert.Equal("invincibilityEndsAudio", sound.clip.name);
-		Assert.True(sound.isPlaying);
+		Assert.Equal(1, sound.timesPlayed);
 		Assert.Equal(Player.alcoholColor, Player.playerGraphics.GetComponent<SpriteRenderer>().color);
 		Run("wait 60");
 		Assert.Equal(0, Player.playerStatus);
@@ -183,7 +183,7 @@ public class LevelTests : GameTest
 		Run("key LeftControl", "wait 30");
 		Assert.Equal(22, PlayerAt.x, 0.01f);
 		Assert.Equal(3.49f, PlayerAt.y, 0.01f);
-		Assert.True(Find<Stairs>().GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1, Find<Stairs>().GetComponent<AudioSource>().timesPlayed);
 	}
 
 	[Fact]

@@ -97,8 +97,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool isPlaying;
-		public void Play() => isPlaying = true;
+		/// <summary>How many times a clip was started from its beginning.</summary>
+		public int timesPlayed;
+		public void Play() => timesPlayed++;
 	}
 
 	public class Animator : Behaviour
